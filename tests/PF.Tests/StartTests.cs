@@ -11,11 +11,7 @@ namespace PF.Tests
         public void RestoresSavedTabsAndTheirCloses()
         {
             string dir = Ui.NewFolder();
-            File.WriteAllLines(Path.Combine(dir, "pf.ini"), new[] {
-                "[setting]", "tab_index=3", "license_key_pandf=WRONG-KEY",
-                "[rate_data0]", "code=7203", "data_num=90", "steps=10", "name=トヨタ", "market=東証",
-                "[rate_data1]", "code=998407", "data_num=60", "steps=100", "name=日経", "market=日経平均",
-                "[rate_data2]", "code=6758", "data_num=90", "steps=10", "name=ソニー", "market=東証" });
+            Ui.SaveTabs(dir, "トヨタ,7203,東証,10", "日経,998407,日経平均,100", "ソニー,6758,東証,10");
             File.WriteAllLines(Path.Combine(dir, "トヨタ.csv"), new[] { "2026/12/11,2500", "2026/12/10,2480.5" });
             File.WriteAllLines(Path.Combine(dir, "日経.csv"), new[] { "2026/12/11,38000" });
             // ソニー has no CSV: its tab opens with an empty grid.

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -28,6 +31,21 @@ namespace PF.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             Messages.Clear();
             return Directory.CreateDirectory(Path.Combine(home, "PF_Chart")).FullName;
+        }
+
+        /// <summary>
+        /// Writes pf.ini with a wrong stored key and one saved tab per "name,code,market,steps"
+        /// entry.
+        /// </summary>
+        public static void SaveTabs(string dir, params string[] tabs)
+        {
+            List<string> lines = new List<string> { "[setting]", "license_key_pandf=WRONG-KEY", "tab_index=" + tabs.Length };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                string[] t = tabs[i].Split(',');
+                lines.AddRange(new[] { "[rate_data" + i + "]", "code=" + t[1], "data_num=90", "steps=" + t[3], "name=" + t[0], "market=" + t[2] });
+            }
+            File.WriteAllLines(Path.Combine(dir, "pf.ini"), lines);
         }
 
         /// <summary>Creates and shows the main window as Program.Main does.</summary>
@@ -130,6 +148,46 @@ namespace PF.Tests
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
+        }
+    }
+
+    /// <summary>
+    /// The stand-in quote server of stubs/, started on a free port and set as http_proxy, as the
+    /// README's start command does, for the tests of the "quotes" collection. Mono keeps the proxy
+    /// of its first request, so every test that makes a request belongs to that collection.
+    /// </summary>
+    [CollectionDefinition("quotes")]
+    public class Quotes : ICollectionFixture<Quotes>, IDisposable
+    {
+        static string folder;
+        Process server;
+
+        public Quotes()
+        {
+            folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "quotes_" + Guid.NewGuid().ToString("N"))).FullName;
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "stubs", "quote_server.py")))
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            server = Process.Start(new ProcessStartInfo("python3",
+                "\"" + Path.Combine(dir, "stubs", "quote_server.py") + "\" " + port + " \"" + folder + "\"") { UseShellExecute = false });
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+            Ui.WaitFor(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } });
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+        }
+
+        /// <summary>Writes the price file of a code and market suffix; each row's prices are its close.</summary>
+        public static void Write(string code, IEnumerable<DateTime> dates, IEnumerable<double> closes)
+        {
+            File.WriteAllLines(Path.Combine(folder, code + ".csv"),
+                dates.Zip(closes, (d, c) => d.ToString("yyyy-MM-dd") + "," + c + "," + c + "," + c + "," + c + ",1000"));
         }
     }
 }
