@@ -116,7 +116,10 @@ namespace PF.Tests
                     Messages.Add((string)text.GetValue(top));
                 if (queue.Count == 1)
                     timer.Stop();
-                queue.Dequeue()(top);
+                // Run from the message queue, not inside Tick: Mono fires no tick of a timer
+                // whose Tick is still running, as it would be while the step's click opens a
+                // message box.
+                top.BeginInvoke(queue.Dequeue(), top);
             };
             timer.Start();
         }
@@ -136,6 +139,12 @@ namespace PF.Tests
                     Get<Control>(f, fieldsAndTexts[i]).Text = fieldsAndTexts[i + 1];
                 Press(button)(f);
             };
+        }
+
+        /// <summary>A step that fills AddForm and presses OK.</summary>
+        public static Action<Form> AddStep(string name, string market, string code, string step)
+        {
+            return Fill("OK", "textBox_NAME", name, "cmb_Market", market, "textBox_CODE", code, "textBox_STEP", step);
         }
 
         /// <summary>Pumps the message loop until done holds, failing after ten seconds.</summary>
