@@ -543,7 +543,7 @@ namespace PF
         /// step 10: min 1003 * 0.99 = 992.97, floored to 990; max 1200 * 1.01 + 0.9 = 1212.9,
         /// truncated to 1212 and ceiled to 1220. Levels run 1220, 1210, … 1000, 990.
         /// </summary>
-        private void drawRate(List<double> owarine_list)
+        private bool drawRate(List<double> owarine_list)
         {
             double min_rate = System.Linq.Enumerable.Min(owarine_list) * 0.99;
             min_rate = (int)(Math.Floor(min_rate / 10.0) * 10);
@@ -554,7 +554,7 @@ namespace PF
             if (!inputTextCheck())
             {
                 MessageBox.Show(this.name + ":値幅の入力値が正しくありません");
-                return;
+                return false;
             }
             step = double.Parse(text_STEP.Text);
             int row = 1;
@@ -589,6 +589,7 @@ namespace PF
                 }
             }
            
+            return true;
         }
         /// <summary>
         /// Reads rows 1 to count-1 from the top and inserts at index 0, so the lists come out
@@ -672,7 +673,10 @@ namespace PF
                 return;
             }
             // drawRate must fill column 2 before searchPoint reads it.
-            drawRate(Owarine_List);
+            if (!drawRate(Owarine_List))
+            {
+                return;
+            }
 
             double a = Owarine_List[0];
             for (int i = 1; i < Owarine_List.Count; i++)
