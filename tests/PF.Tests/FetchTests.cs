@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PF.Tests
 {
-    /// <summary>Jobs 6, 8 and 9: fetching from the stand-in quote server.</summary>
+    /// <summary>Jobs 6, 8 and 9: fetching from the stand-in quote server; a failed request.</summary>
     [Collection("quotes")]
     public class FetchTests
     {
@@ -85,6 +85,14 @@ namespace PF.Tests
                 Assert.Matches(@"^2,520 \+20（\+0\.80%） \d\d:\d\d:\d\d$", items[0].label_now_rate.Text);
                 Assert.Matches(@"^38,000 -100（-0\.26%） \d\d:\d\d:\d\d$", items[1].label_now_rate.Text);
             }
+        }
+
+        [Fact]
+        public void RequestThatCannotConnectReturnsFalse()
+        {
+            string source;
+            Assert.False(new htmlRequest().getHtmlSource("http://127.0.0.1:1/", System.Text.Encoding.UTF8, out source));
+            Assert.Equal("", source);
         }
     }
 }
