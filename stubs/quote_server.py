@@ -26,7 +26,7 @@ def number(value):
 
 def read_prices(folder, code):
     """Rows (date, open, high, low, close, volume) of the code, newest first; none without a file."""
-    path = os.path.join(folder, os.path.basename(code) + ".csv")
+    path = os.path.join(folder, code + ".csv")
     if not os.path.isfile(path):
         return []
     with open(path, newline="", encoding="utf-8") as f:
