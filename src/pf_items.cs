@@ -404,8 +404,8 @@ namespace PF
             {
                 ThreadStart ts = new ThreadStart(updateOwarineThread);
                 Thread thread = new Thread(ts);
-                thread.Start();
                 this.updateOwarineExecute = true;
+                thread.Start();
             }
         }
         /// <summary>
@@ -478,8 +478,8 @@ namespace PF
             {
                 ThreadStart ts = new ThreadStart(updateNowRateThread);
                 Thread thread = new Thread(ts);
-                thread.Start();
                 this.updateNowRateExecute = true;
+                thread.Start();
             }
         }
         /// <summary>
