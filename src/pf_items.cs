@@ -264,7 +264,7 @@ namespace PF
             MatchCollection mc;
             string market = this.get_market_extend(this.market_name);
             // Start of the range when the grid holds no date yet.
-            DateTime end_date = new DateTime(today.Year - 1, today.Month, today.Day);
+            DateTime end_date = today.AddYears(-1);
             int row;
             for (row = 1; row < gridview_PF.Rows.Count; row++)
             {
