@@ -75,7 +75,7 @@ namespace PF
             if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
             {
                 MessageBox.Show("多重起動はできません。");
-                Close();
+                Environment.Exit(0);
             }
 
             closeTabName = new List<string>();
