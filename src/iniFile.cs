@@ -118,7 +118,7 @@ namespace PF
             {
                 lineStrBuff = sectionStrArray[i].Split('=');
                 //keyがあるかチェック
-                if (lineStrBuff[0].IndexOf(key) == 0)
+                if (lineStrBuff[0] == key)
                 {
                     //value部分を取得
                     if (lineStrBuff.Length < 2)
@@ -176,7 +176,7 @@ namespace PF
             {
                 lineStrBuff = sectionStrArray[i].Split('=');
                 //keyがあるかチェック
-                if (lineStrBuff[0].IndexOf(key) == 0)
+                if (lineStrBuff[0] == key)
                 {
                     // Keeps the original key text left of '=' and replaces only the value.
                     sectionStrArray[i] = lineStrBuff[0] + "=" + setStr;

@@ -15,14 +15,16 @@ namespace PF.Tests
             ini.saveFile();
             Assert.Equal(new[] { "[setting]", "interval_time=180" }, File.ReadAllLines(path));
 
-            File.WriteAllLines(path, new[] { "[setting]", "url=http://a/?x=1&y=2", "fwidth=wide", "[other]", "k=v" });
+            File.WriteAllLines(path, new[] { "[setting]", "url=http://a/?x=1&y=2", "fwidth=wide", "[other]", "kk=1", "k=v" });
             ini = new iniFile(path);
             Assert.Equal("http://a/?x=1&y=2", ini.getIniFileValue("setting", "url", ""));
             Assert.Equal(600, ini.getIniFileValueInt("setting", "fwidth", "600"));
             Assert.Equal("30", ini.getIniFileValue("setting", "data_num", "30"));
+            // A key is matched whole: "kk" is not "k".
+            Assert.Equal("v", ini.getIniFileValue("other", "k", ""));
             ini.setIniFileValue("other", "k", "w");
             ini.saveFile();
-            Assert.Equal(new[] { "[setting]", "data_num=30", "url=http://a/?x=1&y=2", "fwidth=wide", "[other]", "k=w" },
+            Assert.Equal(new[] { "[setting]", "data_num=30", "url=http://a/?x=1&y=2", "fwidth=wide", "[other]", "kk=1", "k=w" },
                 File.ReadAllLines(path));
 
             ini.clearIniFileData();
