@@ -111,8 +111,8 @@ namespace PF
                 if (result == DialogResult.Yes)
                 {
                     button_SAVE_Click(sender, e);
-                    // button_SAVE_Click already writes the settings through save_pfSetting.
-                    return;
+                    // button_SAVE_Click already writes the settings; save_pfSetting below writes the
+                    // same values again, and the worker threads are waited for as on every exit.
                 }
             }
 

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace PF.Tests
 {
-    /// <summary>Jobs 6, 8 and 9: fetching from the stand-in quote server; a failed request.</summary>
+    /// <summary>Jobs 6, 8, 9 and 13: fetching from the stand-in quote server; exiting during a fetch; a failed request.</summary>
     [Collection("quotes")]
     public class FetchTests
     {
@@ -85,6 +85,25 @@ namespace PF.Tests
                 Assert.Matches(@"^2,520 \+20（\+0\.80%） \d\d:\d\d:\d\d$", items[0].label_now_rate.Text);
                 Assert.Matches(@"^38,000 -100（-0\.26%） \d\d:\d\d:\d\d$", items[1].label_now_rate.Text);
             }
+        }
+
+        [Fact]
+        public void ExitWithSaveWaitsForAFetchInProgress()
+        {
+            Quotes.Write("7203.T", new[] { DateTime.Today.AddDays(-1) }, new double[] { 2500 });
+            Ui.NewFolder();
+            PfForm form = Ui.Open();
+            Ui.Answer(Ui.AddStep("トヨタ", "東証", "7203", "10"));
+            Ui.Click(form, "button_ADD");
+            pf_items item = Ui.Items(form)[0];
+            Quotes.Signal("STOP");
+            Ui.Click(item.button_UpdateData);
+            // The stand-in answers again a second after the fetch starts.
+            var resume = new System.Threading.Timer(s => Quotes.Signal("CONT"), null, 1000, System.Threading.Timeout.Infinite);
+            Ui.Answer(Ui.Press("Yes"));
+            Ui.Click(form, "Exit_EToolStripMenuItem");
+            Assert.True(Idle(item));
+            GC.KeepAlive(resume);
         }
 
         [Fact]

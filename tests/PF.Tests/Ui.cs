@@ -169,7 +169,7 @@ namespace PF.Tests
     public class Quotes : ICollectionFixture<Quotes>, IDisposable
     {
         static string folder;
-        Process server;
+        static Process server;
 
         public Quotes()
         {
@@ -190,6 +190,12 @@ namespace PF.Tests
         public void Dispose()
         {
             server.Kill();
+        }
+
+        /// <summary>Stops ("STOP") or resumes ("CONT") the stand-in; a request waits while it is stopped.</summary>
+        public static void Signal(string signal)
+        {
+            Process.Start("kill", "-" + signal + " " + server.Id).WaitForExit();
         }
 
         /// <summary>Writes the price file of a code and market suffix; each row's prices are its close.</summary>
