@@ -15,23 +15,24 @@ namespace PF
 		}
 		public bool getHtmlSource(string url, System.Text.Encoding enc, out string htmlSrc)
 		{
-			// Both failures, building the request and getting the response, are reported only as
-			// false; htmlSrc is left as the empty string set above.
+			// Every failure, building the request, getting the response or reading its body, is
+			// reported only as false; htmlSrc is left as the empty string set above.
 			HttpWebRequest webReq;
 			HttpWebResponse webRes = null;
 			htmlSrc = "";
 			try{
 				webReq = WebRequest.Create(url) as HttpWebRequest;
 				webRes = webReq.GetResponse() as HttpWebResponse;
+				// The body is decoded with the encoding the caller passes, not the one the server
+				// declares. Closing the reader releases the response, also when reading fails.
+				using (StreamReader sr = new StreamReader(webRes.GetResponseStream(), enc))
+				{
+					htmlSrc = sr.ReadToEnd();
+				}
 			}
 			catch{
 				return false;
 			}
-			// The body is decoded with the encoding the caller passes, not the one the server
-			// declares.
-			StreamReader sr = new StreamReader(webRes.GetResponseStream(), enc);
-			htmlSrc = sr.ReadToEnd();
-			sr.Close();
 			return true;
 		}
 		public void getMatchSrc(string htmlSrc, string searchStr, out MatchCollection mc)
