@@ -199,15 +199,16 @@ namespace PF
 				return;
 			}
 			double d_val;
+			int i_val;
 			// The market box is editable, so only text exactly equal to 日経平均 skips the code check;
 			// any other typed text needs a code.
 			if (this.cmb_Market.Text.CompareTo("日経平均") != 0)
 			{
-				if( double.TryParse(this.textBox_CODE.Text, out d_val) == false ){
+				if( int.TryParse(this.textBox_CODE.Text, out i_val) == false ){
 					MessageBox.Show("証券コード番号を 0 - 9999の範囲で入力してください");
 					return;
 				}
-				if( d_val<0 || 9999<d_val ){
+				if( i_val<0 || 9999<i_val ){
 					MessageBox.Show("証券コード番号を 0 - 9999の範囲で入力してください");
 					return;
 				}
