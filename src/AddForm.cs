@@ -13,7 +13,7 @@ namespace PF
 		private System.Windows.Forms.TextBox textBox_CODE;
 		private System.Windows.Forms.TextBox textBox_STEP;
 		private System.Windows.Forms.Button button_OK;
-		private System.Windows.Forms.Label label_MIN_RATE;
+		private System.Windows.Forms.Label label_CODE;
 		private System.Windows.Forms.Label label_STEP;
 		private System.Windows.Forms.Button button_CANCEL;
 		private System.Windows.Forms.Label label_NAME;
@@ -52,7 +52,7 @@ namespace PF
 			this.textBox_CODE = new System.Windows.Forms.TextBox();
 			this.textBox_STEP = new System.Windows.Forms.TextBox();
 			this.button_OK = new System.Windows.Forms.Button();
-			this.label_MIN_RATE = new System.Windows.Forms.Label();
+			this.label_CODE = new System.Windows.Forms.Label();
 			this.label_STEP = new System.Windows.Forms.Label();
 			this.button_CANCEL = new System.Windows.Forms.Button();
 			this.label_NAME = new System.Windows.Forms.Label();
@@ -85,14 +85,14 @@ namespace PF
 			this.button_OK.UseVisualStyleBackColor = true;
 			this.button_OK.Click += new System.EventHandler(this.button_OK_Click);
 			// 
-			// label_MIN_RATE
+			// label_CODE
 			// 
-			this.label_MIN_RATE.AutoSize = true;
-			this.label_MIN_RATE.Location = new System.Drawing.Point(15, 64);
-			this.label_MIN_RATE.Name = "label_MIN_RATE";
-			this.label_MIN_RATE.Size = new System.Drawing.Size(56, 12);
-			this.label_MIN_RATE.TabIndex = 7;
-			this.label_MIN_RATE.Text = "証券コード";
+			this.label_CODE.AutoSize = true;
+			this.label_CODE.Location = new System.Drawing.Point(15, 64);
+			this.label_CODE.Name = "label_CODE";
+			this.label_CODE.Size = new System.Drawing.Size(56, 12);
+			this.label_CODE.TabIndex = 7;
+			this.label_CODE.Text = "証券コード";
 			// 
 			// label_STEP
 			// 
@@ -166,7 +166,7 @@ namespace PF
 			this.Controls.Add(this.textBox_NAME);
 			this.Controls.Add(this.button_CANCEL);
 			this.Controls.Add(this.label_STEP);
-			this.Controls.Add(this.label_MIN_RATE);
+			this.Controls.Add(this.label_CODE);
 			this.Controls.Add(this.button_OK);
 			this.Controls.Add(this.textBox_STEP);
 			this.Controls.Add(this.textBox_CODE);
