@@ -42,7 +42,7 @@ namespace PF
         private System.Windows.Forms.Button button_ALL_EXEC;
         private System.Windows.Forms.Timer timer_UPDATE_NOW_RATE;
         private System.Windows.Forms.CheckBox checkBox_UPDATE_NOW_RATE;
-        private System.Windows.Forms.TextBox textBox_UPDATE_INtERVAL;
+        private System.Windows.Forms.TextBox textBox_UPDATE_INTERVAL;
         private System.Windows.Forms.Label label_UPDATE_TIME_SEC;
         private System.Windows.Forms.Button button_GET_NOW_RATE;
         private System.Windows.Forms.Label label_LICENSE;
@@ -52,7 +52,7 @@ namespace PF
         private System.Windows.Forms.ToolStripMenuItem Exit_EToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem LicenseInput_ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem SupportHomePate_ToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem SupportHomePage_ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem AboutVersion_AToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 編集EToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem Add_ToolStripMenuItem;
@@ -127,7 +127,7 @@ namespace PF
 
         private void save_pfSetting()
         {
-            ini_file.setIniFileValue("setting", "interval_time", textBox_UPDATE_INtERVAL.Text);
+            ini_file.setIniFileValue("setting", "interval_time", textBox_UPDATE_INTERVAL.Text);
             // The key is written only once it has validated, so an unlicensed run never stores a
             // key.
             if (license_flg)
@@ -169,7 +169,7 @@ namespace PF
 
             licenseChk();
 
-            textBox_UPDATE_INtERVAL.Text = ini_file.getIniFileValue("setting", "interval_time", "180");
+            textBox_UPDATE_INTERVAL.Text = ini_file.getIniFileValue("setting", "interval_time", "180");
 
             // tab_index holds the number of saved tabs, so sections run from rate_data0 to
             // rate_data(N-1).
@@ -364,27 +364,27 @@ namespace PF
             int interval;
             // Non-numeric text falls back to 180 seconds. Values under 3 are raised to 3, so 180
             // gives 180000 ms.
-            if (!int.TryParse(textBox_UPDATE_INtERVAL.Text, out interval))
+            if (!int.TryParse(textBox_UPDATE_INTERVAL.Text, out interval))
             {
-                textBox_UPDATE_INtERVAL.Text = "180";
+                textBox_UPDATE_INTERVAL.Text = "180";
                 interval = 180;
             }
             if (interval < 3)
             {
-                textBox_UPDATE_INtERVAL.Text = "3";
+                textBox_UPDATE_INTERVAL.Text = "3";
                 interval = 3;
             }
             timer_UPDATE_NOW_RATE.Interval = interval * 1000;
             timer_UPDATE_NOW_RATE.Enabled = checkBox_UPDATE_NOW_RATE.Checked;
         }
 
-        private void textBox_UPDATE_INtERVAL_TextChanged(object sender, EventArgs e)
+        private void textBox_UPDATE_INTERVAL_TextChanged(object sender, EventArgs e)
         {
             int interval;
-            if (!int.TryParse(textBox_UPDATE_INtERVAL.Text, out interval))
+            if (!int.TryParse(textBox_UPDATE_INTERVAL.Text, out interval))
             {
                 // Setting Text here raises TextChanged once more, now with "180", which parses.
-                textBox_UPDATE_INtERVAL.Text = "180";
+                textBox_UPDATE_INTERVAL.Text = "180";
                 interval = 180;
             }
             // Values of 10 or less run the timer at 10 seconds, but the text box keeps what was
@@ -509,7 +509,7 @@ namespace PF
             }
         }
 
-        private void SupportHomePate_ToolStripMenuItem_Click(object sender, EventArgs e)
+        private void SupportHomePage_ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Process.Start("http://support.example/2013/12/blog-post.html");
         }
@@ -538,7 +538,7 @@ namespace PF
             this.button_ALL_EXEC = new System.Windows.Forms.Button();
             this.timer_UPDATE_NOW_RATE = new System.Windows.Forms.Timer(this.components);
             this.checkBox_UPDATE_NOW_RATE = new System.Windows.Forms.CheckBox();
-            this.textBox_UPDATE_INtERVAL = new System.Windows.Forms.TextBox();
+            this.textBox_UPDATE_INTERVAL = new System.Windows.Forms.TextBox();
             this.label_UPDATE_TIME_SEC = new System.Windows.Forms.Label();
             this.button_GET_NOW_RATE = new System.Windows.Forms.Button();
             this.label_LICENSE = new System.Windows.Forms.Label();
@@ -552,7 +552,7 @@ namespace PF
             this.GetKabuka_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.LicenseInput_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.SupportHomePate_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.SupportHomePage_ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.AboutVersion_AToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFileDialog_CSV_OUTPUT = new System.Windows.Forms.OpenFileDialog();
             this.menuStrip1.SuspendLayout();
@@ -604,14 +604,14 @@ namespace PF
             this.checkBox_UPDATE_NOW_RATE.UseVisualStyleBackColor = true;
             this.checkBox_UPDATE_NOW_RATE.CheckedChanged += new System.EventHandler(this.checkBox_UPDATE_NOW_RATE_CheckedChanged);
             // 
-            // textBox_UPDATE_INtERVAL
+            // textBox_UPDATE_INTERVAL
             // 
-            this.textBox_UPDATE_INtERVAL.Location = new System.Drawing.Point(428, 29);
-            this.textBox_UPDATE_INtERVAL.Name = "textBox_UPDATE_INtERVAL";
-            this.textBox_UPDATE_INtERVAL.Size = new System.Drawing.Size(56, 19);
-            this.textBox_UPDATE_INtERVAL.TabIndex = 5;
-            this.textBox_UPDATE_INtERVAL.Text = "180";
-            this.textBox_UPDATE_INtERVAL.TextChanged += new System.EventHandler(this.textBox_UPDATE_INtERVAL_TextChanged);
+            this.textBox_UPDATE_INTERVAL.Location = new System.Drawing.Point(428, 29);
+            this.textBox_UPDATE_INTERVAL.Name = "textBox_UPDATE_INTERVAL";
+            this.textBox_UPDATE_INTERVAL.Size = new System.Drawing.Size(56, 19);
+            this.textBox_UPDATE_INTERVAL.TabIndex = 5;
+            this.textBox_UPDATE_INTERVAL.Text = "180";
+            this.textBox_UPDATE_INTERVAL.TextChanged += new System.EventHandler(this.textBox_UPDATE_INTERVAL_TextChanged);
             // 
             // label_UPDATE_TIME_SEC
             // 
@@ -712,7 +712,7 @@ namespace PF
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.LicenseInput_ToolStripMenuItem,
-            this.SupportHomePate_ToolStripMenuItem,
+            this.SupportHomePage_ToolStripMenuItem,
             this.AboutVersion_AToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(65, 20);
@@ -725,12 +725,12 @@ namespace PF
             this.LicenseInput_ToolStripMenuItem.Text = "ライセンスキー入力";
             this.LicenseInput_ToolStripMenuItem.Click += new System.EventHandler(this.LicenseInput_ToolStripMenuItem_Click);
             // 
-            // SupportHomePate_ToolStripMenuItem
+            // SupportHomePage_ToolStripMenuItem
             // 
-            this.SupportHomePate_ToolStripMenuItem.Name = "SupportHomePate_ToolStripMenuItem";
-            this.SupportHomePate_ToolStripMenuItem.Size = new System.Drawing.Size(164, 22);
-            this.SupportHomePate_ToolStripMenuItem.Text = "サポートホームページ";
-            this.SupportHomePate_ToolStripMenuItem.Click += new System.EventHandler(this.SupportHomePate_ToolStripMenuItem_Click);
+            this.SupportHomePage_ToolStripMenuItem.Name = "SupportHomePage_ToolStripMenuItem";
+            this.SupportHomePage_ToolStripMenuItem.Size = new System.Drawing.Size(164, 22);
+            this.SupportHomePage_ToolStripMenuItem.Text = "サポートホームページ";
+            this.SupportHomePage_ToolStripMenuItem.Click += new System.EventHandler(this.SupportHomePage_ToolStripMenuItem_Click);
             // 
             // AboutVersion_AToolStripMenuItem
             // 
@@ -752,7 +752,7 @@ namespace PF
             this.Controls.Add(this.label_LICENSE);
             this.Controls.Add(this.button_GET_NOW_RATE);
             this.Controls.Add(this.label_UPDATE_TIME_SEC);
-            this.Controls.Add(this.textBox_UPDATE_INtERVAL);
+            this.Controls.Add(this.textBox_UPDATE_INTERVAL);
             this.Controls.Add(this.checkBox_UPDATE_NOW_RATE);
             this.Controls.Add(this.button_ALL_EXEC);
             this.Controls.Add(this.button_SAVE);

@@ -65,7 +65,7 @@ namespace PF.Tests
             Ui.SaveTabs(Ui.NewFolder(), "トヨタ,7203,東証,10");
             using (PfForm form = Ui.Open())
             {
-                TextBox seconds = Ui.Get<TextBox>(form, "textBox_UPDATE_INtERVAL");
+                TextBox seconds = Ui.Get<TextBox>(form, "textBox_UPDATE_INTERVAL");
                 CheckBox box = Ui.Get<CheckBox>(form, "checkBox_UPDATE_NOW_RATE");
                 Timer timer = Ui.Get<Timer>(form, "timer_UPDATE_NOW_RATE");
                 seconds.Text = "abc";

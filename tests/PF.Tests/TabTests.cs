@@ -169,7 +169,7 @@ namespace PF.Tests
             form = Ui.Open();
             Ui.Answer(Ui.AddStep("日経", "日経平均", "", "100"));
             Ui.Click(form, "button_ADD");
-            Ui.Get<TextBox>(form, "textBox_UPDATE_INtERVAL").Text = "60";
+            Ui.Get<TextBox>(form, "textBox_UPDATE_INTERVAL").Text = "60";
             form.Width = 900;
             Ui.Answer(Ui.Press("No"));
             form.Close();
