@@ -264,17 +264,17 @@ namespace PF
             MatchCollection mc;
             string market = this.get_market_extend(this.market_name);
             // Start of the range when the grid holds no date yet.
-            DateTime end_date = today.AddYears(-1);
+            DateTime start_date = today.AddYears(-1);
             int row;
             for (row = 1; row < gridview_PF.Rows.Count; row++)
             {
-                if (gridview_PF.Rows[row].Cells[0].Value != null && DateTime.TryParse(gridview_PF.Rows[row].Cells[0].Value.ToString(), out end_date))
+                if (gridview_PF.Rows[row].Cells[0].Value != null && DateTime.TryParse(gridview_PF.Rows[row].Cells[0].Value.ToString(), out start_date))
                 {
                     break;
                 }
             }
             // The grid already holds today's close, so there is nothing to fetch.
-            if (today == end_date)
+            if (today == start_date)
             {
                 this.updateOwarineExecute = false;
                 return;
@@ -282,10 +282,10 @@ namespace PF
 
 
             string HTMLSrctext;
-            int past_data_name_num;
-            string htmlStartLable = "http://info.finance.yahoo.co.jp/history/?code=" + this.text_CODE.Text + "."+market+"&sy=" + end_date.Year + "&sm=" + end_date.Month + "&sd=" + end_date.Day + "&ey=" + today.Year + "&em=" + today.Month + "&ed=" + today.Day + "&tm=d&";
+            int page_num;
+            string htmlRequestPrefix = "http://info.finance.yahoo.co.jp/history/?code=" + this.text_CODE.Text + "."+market+"&sy=" + start_date.Year + "&sm=" + start_date.Month + "&sd=" + start_date.Day + "&ey=" + today.Year + "&em=" + today.Month + "&ed=" + today.Day + "&tm=d&";
             // The first page ends the query with "="; later pages append "p=N" to the same prefix.
-            string htmlRequestStr = htmlStartLable + "=";
+            string htmlRequestStr = htmlRequestPrefix + "=";
             htmlRequest req = new htmlRequest();
 
             if (!req.getHtmlSource(htmlRequestStr, Encoding.GetEncoding("utf-8"), out HTMLSrctext))
@@ -301,7 +301,7 @@ namespace PF
                 this.updateOwarineExecute = false;
                 return;
             }
-            past_data_name_num = 0;
+            page_num = 0;
             foreach (System.Text.RegularExpressions.Match m in mc)
             {
                 int day_num;
@@ -312,14 +312,14 @@ namespace PF
                 }
                 // Rounds up through +0.99 and truncation: 45 rows gives 2.25 + 0.99 = 3.24, so 3
                 // pages; 40 rows gives 2.99, so 2. Only the last match is kept.
-                past_data_name_num = (int)((double)day_num / 20 + 0.99);
+                page_num = (int)((double)day_num / 20 + 0.99);
             }
-            for (int num = 0; num < past_data_name_num; num++)
+            for (int num = 0; num < page_num; num++)
             {
                 // Page 1 was already fetched above.
                 if (num != 0)
                 {
-                    htmlRequestStr = htmlStartLable + "p=" + (num + 1);
+                    htmlRequestStr = htmlRequestPrefix + "p=" + (num + 1);
                     if (!req.getHtmlSource(htmlRequestStr, Encoding.GetEncoding("utf-8"), out HTMLSrctext))
                     {
                         this.updateOwarineExecute = false;
