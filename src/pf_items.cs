@@ -563,29 +563,29 @@ namespace PF
                 // Clears old levels first, so a larger step leaves no stale levels lower down.
                 gridview_PF.Rows[i].Cells[2].Value = "";
             }
-            for (double column = max_rate; column > min_rate; column -= step)
+            for (double rate = max_rate; rate > min_rate; rate -= step)
             {
                 if (row >= gridview_PF.Rows.Count)
                 {
                     gridview_PF.Rows.Add();
                 }
-                gridview_PF.Rows[row].Cells[2].Value = column.ToString("F2");
+                gridview_PF.Rows[row].Cells[2].Value = rate.ToString("F2");
                 row++;
                 // The last level written is the first one at or below min_rate, clamped to 0. This
                 // one is written without advancing row, and the loop then ends.
-                if (column - step <= min_rate)
+                if (rate - step <= min_rate)
                 {
-                    if (column - step < 0) {
-                        column = 0;
+                    if (rate - step < 0) {
+                        rate = 0;
                     }
                     else {
-                        column -= step;
+                        rate -= step;
                     }
                     if (row >= gridview_PF.Rows.Count)
                     {
                         gridview_PF.Rows.Add();
                     }
-                    gridview_PF.Rows[row].Cells[2].Value = column.ToString("F2");
+                    gridview_PF.Rows[row].Cells[2].Value = rate.ToString("F2");
                 }
             }
            
@@ -634,7 +634,7 @@ namespace PF
         /// </summary>
         private void drawPfChart() {
             double b;
-            int col0, col1;
+            int row0, row1;
             string type = "";
             // Both are overwritten before first use: with type empty, the first move always goes
             // through an else branch.
@@ -683,14 +683,14 @@ namespace PF
             {
                 b = Owarine_List[i];
                 ////テーブルのどの位置(マトリックス)のセルか検索
-                col0 = searchPoint(a);
-                col1 = searchPoint(b);
+                row0 = searchPoint(a);
+                row1 = searchPoint(b);
                 ////最安値と最高値の区別をつける
-                if (col0 > col1)
+                if (row0 > row1)
                 {
-                    int change = col1;
-                    col1 = col0;
-                    col0 = change;
+                    int change = row1;
+                    row1 = row0;
+                    row0 = change;
                 }
 
                 if (a < b)//○のとき
@@ -701,19 +701,19 @@ namespace PF
                         // type_MAX is the lowest row of the current ○ column. For example, with
                         // type_MAX 40, a rise to row 37 or higher opens a × column from row 39
                         // upward.
-                        if (col0 + 3 <= type_MAX)
+                        if (row0 + 3 <= type_MAX)
                         {
                             col += 1;
-                            col1 = type_MAX - 1;
+                            row1 = type_MAX - 1;
                             type = "×";
-                            type_MIN = col0;
+                            type_MIN = row0;
                         }
                         else
                             b = a;//箱にまとめられない場合
                     }
                     else//○ではないとき
                     {
-                        type_MIN = col0;
+                        type_MIN = row0;
                         type = "×";
                     }
                 }
@@ -723,12 +723,12 @@ namespace PF
                     {
                         // type_MIN is the highest row of the current × column. A fall reaching
                         // type_MIN + 3 opens a ○ column starting one box below it.
-                        if (type_MIN + 3 <= col1)
+                        if (type_MIN + 3 <= row1)
                         {
                             col += 1;
-                            col0 = type_MIN + 1;
+                            row0 = type_MIN + 1;
                             type = "○";
-                            type_MAX = col1;
+                            type_MAX = row1;
                         }
                         else
                             b = a;//箱にまとめられない場合
@@ -736,7 +736,7 @@ namespace PF
                     else
                     {
                         type = "○";
-                        type_MAX = col1;
+                        type_MAX = row1;
                     }
 
                 }
@@ -751,7 +751,7 @@ namespace PF
                     this.gridview_PF.Columns[col].DefaultCellStyle = CellStyle;
                 }
                 //GridView内の箱の中に表示
-                for (int row = col0; row <= col1; row++)
+                for (int row = row0; row <= row1; row++)
                 {
                     if ((String.Compare(type, "×")) == 0) 
                         this.gridview_PF.Rows[row].Cells[col].Style.ForeColor = Color.Red;
