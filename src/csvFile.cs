@@ -77,9 +77,7 @@ namespace PF
         }
         public String getCellData(int row, int column)
         {
-            String tmp = this.lines[row];
-            String[] splited;
-            splited = tmp.Split(',');
+            String[] splited = this.lines[row].Split(',');
             // A missing column gives an empty string; an out-of-range row throws.
             if (splited.Length <= column)
                 return "";
