@@ -302,7 +302,7 @@ namespace PF
                 return;
             }
             page_num = 0;
-            foreach (System.Text.RegularExpressions.Match m in mc)
+            foreach (Match m in mc)
             {
                 int day_num;
                 if (!int.TryParse(m.Groups[1].Value, out day_num))
@@ -338,7 +338,7 @@ namespace PF
                 int col_num;
                 int col_step;
                 //日付抽出
-                foreach (System.Text.RegularExpressions.Match m in mc)
+                foreach (Match m in mc)
                 {
                     DateTime date;
                     if (str2DateTime(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value, out date))
@@ -545,10 +545,10 @@ namespace PF
         /// </summary>
         private bool drawRate(List<double> owarine_list)
         {
-            double min_rate = System.Linq.Enumerable.Min(owarine_list) * 0.99;
-            min_rate = (int)(Math.Floor(min_rate / 10.0) * 10);
-            double max_rate = (int)(((System.Linq.Enumerable.Max(owarine_list) * 1.01) + 0.9));
-            max_rate = (int)(Math.Ceiling(max_rate / 10.0) * 10);
+            double min_rate = owarine_list.Min() * 0.99;
+            min_rate = Math.Floor(min_rate / 10.0) * 10;
+            double max_rate = (int)(owarine_list.Max() * 1.01 + 0.9);
+            max_rate = Math.Ceiling(max_rate / 10.0) * 10;
             double step;
             
             if (!inputTextCheck())
@@ -753,7 +753,7 @@ namespace PF
                 //GridView内の箱の中に表示
                 for (int row = row0; row <= row1; row++)
                 {
-                    if ((String.Compare(type, "×")) == 0) 
+                    if (String.Compare(type, "×") == 0) 
                         this.gridview_PF.Rows[row].Cells[col].Style.ForeColor = Color.Red;
                     else 
                         this.gridview_PF.Rows[row].Cells[col].Style.ForeColor = Color.Blue;
