@@ -11,15 +11,12 @@ using System.Linq;
 namespace PF
 {
     /// <summary>
-    /// Descrizione di riepilogo per pf_items.
+    /// One tab's controls and data. In the grid, row 0 holds the captions and rows 1 and below
+    /// hold date and close in columns 0 and 1, newest first. Column 2 holds the box price
+    /// levels and chart columns start at index 3.
     /// </summary>
     public class pf_items
     {
-        /// <summary>
-        /// One tab's controls and data. In the grid, row 0 holds the captions and rows 1 and below
-        /// hold date and close in columns 0 and 1, newest first. Column 2 holds the box price
-        /// levels and chart columns start at index 3.
-        /// </summary>
         public Button button_Exec, button_UpdateData;
         public Button button_Close;
         public TextBox text_MIN_RATE, text_MAX_RATE, text_STEP;
