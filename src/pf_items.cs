@@ -354,8 +354,8 @@ namespace PF
                         }
                     }
                 }
-                pat_date = "<td>([0-9.,]+)</td>";
-                req.getMatchSrc(HTMLSrctext, pat_date, out mc);
+                string pat_rate = "<td>([0-9.,]+)</td>";
+                req.getMatchSrc(HTMLSrctext, pat_rate, out mc);
                 // Each date row has either 4 or 6 numeric cells, and the close is taken as the
                 // last of each group. For example, n = 20 with 6 cells gives 120 matches and
                 // closes at 5, 11, 17 and so on.
